@@ -47,6 +47,18 @@ namespace GenTrix
         public int DownMoove { get; set; } = 0;
         public int DirectionMove { get; set; } = 0;
 
+        public MainPage()
+        {
+            this.InitializeComponent();
+            this.Matrix = new Dictionary<int, List<int>>();
+            this.NextPieces = new Random();
+            this.random = new Random();
+            this.NextStep();
+            this.KeyDown += MainPage_KeyDown;
+            Window.Current.CoreWindow.KeyDown += MainPageCore_KeyDown;
+            this.Wait();
+        }
+
         private void MainPage_KeyDown(object sender, KeyRoutedEventArgs args)
         {
             if (args.Key == VirtualKey.Left)
