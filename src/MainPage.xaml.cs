@@ -257,8 +257,8 @@ namespace GenTrix
 
         public void TimerLoopTick(object sender, object e)
         {
-            // This is the row checked for a taken spot, which is PositionY plus the piece's drop
-            // amount. A square at PositionY 100 checks 150.
+            // This is the row checked for a taken spot, which is PositionY plus Down presses plus
+            // the piece's drop amount. A square at PositionY 100 checks 150.
             var vertification = PositionY;
             switch (PiecesStep)
             {
@@ -277,6 +277,7 @@ namespace GenTrix
                 default:
                     break;
             }
+            vertification += DownMoove;
             // The match is exact on both column and row, so only a stored value equal to
             // vertification stops the piece.
             if (Matrix.ContainsKey(PositionX + RightMoove - LeftMoove) && Matrix[PositionX + RightMoove - LeftMoove].Contains(vertification))
@@ -326,46 +327,46 @@ namespace GenTrix
             }
             else if (PositionX > 300 && PositionX <= 350)
             {
-                PositionX = 350;
+                PositionX = 300;
             }
             else if (PositionX > 350 && PositionX <= 400)
             {
-                PositionX = 400;
+                PositionX = 350;
             }
             else if (PositionX > 400 && PositionX <= 450)
             {
-                PositionX = 450;
+                PositionX = 400;
             }
             else if (PositionX > 450 && PositionX <= 500)
             {
-                PositionX = 500;
+                PositionX = 450;
             }
             else if (PositionX > 500 && PositionX <= 550)
             {
-                PositionX = 550;
+                PositionX = 500;
             }
             else if (PositionX > 550 && PositionX <= 600)
             {
-                PositionX = 600;
+                PositionX = 550;
             }
             else if (PositionX > 600 && PositionX <= 650)
             {
-                PositionX = 650;
+                PositionX = 600;
             }
             else if (PositionX > 650 && PositionX <= 700)
             {
-                PositionX = 700;
+                PositionX = 650;
             }
             else if (PositionX > 700 && PositionX <= 750)
             {
-                PositionX = 750;
+                PositionX = 700;
             }
         }
         public void StrategyLine()
         {
             // There are two passes, one for 0 to 400 and one for 400 to 800, each snapping to a
             // multiple of 25. For example, 63 becomes 50 and 437 becomes 425. A first-pass result
-            // is at most 350, so the second pass never changes it.
+            // is at most 375, so the second pass never changes it.
             PositionX = random.Next(0, 750);
             for(int i = 0; i < 2; i+=1)
             {
@@ -425,9 +426,13 @@ namespace GenTrix
                 {
                     PositionX = 325 + (400 * i);
                 }
-                else if (PositionX > 350 + (400 * i) && PositionX <= 400 + (400 * i))
+                else if (PositionX > 350 + (400 * i) && PositionX <= 375 + (400 * i))
                 {
                     PositionX = 350 + (400 * i);
+                }
+                else if (PositionX > 375 + (400 * i) && PositionX <= 400 + (400 * i))
+                {
+                    PositionX = 375 + (400 * i);
                 }
             }
         }
@@ -454,20 +459,21 @@ namespace GenTrix
         public void StopAnimation()
         {
             timerLoop.Stop();
-            // An existing column gains PositionY unless it is already listed. A new column starts
-            // with PositionY - 15, so a landing at 690 stores 675.
-            if (Matrix.ContainsKey(PositionX))
+            // The drawn column gains the drawn row, PositionY plus Down presses, unless it is
+            // already listed. A new column starts with that row - 15, so a landing at 690 stores
+            // 675.
+            if (Matrix.ContainsKey(PositionX + RightMoove - LeftMoove))
             {
-                if (!Matrix[PositionX].Contains(PositionY))
+                if (!Matrix[PositionX + RightMoove - LeftMoove].Contains(PositionY + DownMoove))
                 {
-                    Matrix[PositionX].Add(PositionY);
+                    Matrix[PositionX + RightMoove - LeftMoove].Add(PositionY + DownMoove);
                 }
             }
             else
             {
-                Matrix.Add(PositionX, new List<int>
+                Matrix.Add(PositionX + RightMoove - LeftMoove, new List<int>
                 {
-                    PositionY - 15
+                    PositionY + DownMoove - 15
                 });
             }
             // This is drawn before PositionY is reset, so this copy sits at the landing spot.

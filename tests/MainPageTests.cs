@@ -80,5 +80,50 @@ namespace GenTrix.Tests
             Assert.Equal(new List<int> { 675, 575 }, page.Matrix[0]);
             Assert.Equal(0, page.PositionY);
         }
+
+        [Fact]
+        public void AMovedPieceIsRecordedAndCheckedWhereItIsDrawn()
+        {
+            var page = Launch();
+            page.PiecesStep = 4;
+            Application.PressKey(VirtualKey.Right);
+            Application.PressKey(VirtualKey.Down);
+            Application.PressKey(VirtualKey.Down);
+            Tick(136);
+            Assert.Equal(new List<int> { 675 }, page.Matrix[5]);
+
+            // Down presses count toward the checked row: 565 + 10 + 100 is taken.
+            page.PiecesStep = 4;
+            Application.PressKey(VirtualKey.Right);
+            Application.PressKey(VirtualKey.Down);
+            Application.PressKey(VirtualKey.Down);
+            Tick(114);
+            Assert.Equal(new List<int> { 675, 575 }, page.Matrix[5]);
+        }
+
+        private class FixedRandom : Random
+        {
+            private readonly int value;
+
+            public FixedRandom(int value)
+            {
+                this.value = value;
+            }
+
+            public override int Next(int minValue, int maxValue)
+            {
+                return this.value;
+            }
+        }
+
+        [Fact]
+        public void ASquareSnapsItsNextColumnDownToAMultipleOfFifty()
+        {
+            var page = Launch();
+            page.random = new FixedRandom(720);
+            page.PiecesStep = 1;
+            Tick(138);
+            Assert.Equal(700, page.PositionX);
+        }
     }
 }
