@@ -77,7 +77,7 @@ namespace GenTrix
         /// This mirrors MainPage_KeyDown for keys raised on the CoreWindow, so a change to one
         /// handler belongs in the other.
         /// </summary>
-        private void MainPageCore_KeyDown(CoreWindow e, KeyEventArgs args)
+        private void MainPageCore_KeyDown(CoreWindow sender, KeyEventArgs args)
         {
             if(args.VirtualKey == VirtualKey.Left)
             {
